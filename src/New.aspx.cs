@@ -38,7 +38,7 @@ public partial class MIS_Plan_New : System.Web.UI.Page
         dt = struc.Sel("UserID=" + buser.GetLogin().UserID, "");
         if (dt != null && dt.Rows.Count > 0)
         {
-            model.Department = DataConvert.CLng(dt.Rows[0]["Name"]);
+            model.Department = DataConvert.CLng(dt.Rows[0]["ID"]);
         }
         if (TextTitle.Text != "")
         { model.PlanName = TextTitle.Text; }
