@@ -93,7 +93,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0" , "ID=@ID", Param);
-        EvreTix.Common.function.JsAlert("添加成功！","AddPlaninfo.aspx?ID="+DataConvert.CLng(Request["ID"]));
+        EvreTix.Common.function.JsAlert("添加成功！","AddPlanInfo.aspx?ID="+DataConvert.CLng(Request["ID"]));
     }
     /// <summary>
     /// 添加小结
@@ -118,7 +118,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0", "ID=@ID", Param);
-        EvreTix.Common.function.JsAlert("添加成功！", "AddPlaninfo.aspx?ID=" + DataConvert.CLng(Request["ID"]));
+        EvreTix.Common.function.JsAlert("添加成功！", "AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]));
     }
     /// <summary>
     /// 添加文件
@@ -171,13 +171,13 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             {
                 bll.Update("Status=1", "ID=" + id);
 
-                Response.Write("<script>alert('设置成功！！！');location.href='AddPlaninfo.aspx?ID=" + DataConvert.CLng(Request["ID"]) + "';</script>");
+                Response.Write("<script>alert('设置成功！！！');location.href='AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]) + "';</script>");
 
             }
             else
             {
                 bll.Update("Status=0", "ID=" + id);
-                Response.Write("<script>alert('设置成功！！！');location.href='AddPlaninfo.aspx?ID=" + DataConvert.CLng(Request["ID"]) + "';</script>");
+                Response.Write("<script>alert('设置成功！！！');location.href='AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]) + "';</script>");
             }
         }
         if (e.CommandName == "SetDel")
@@ -249,11 +249,12 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         string pagerstr = "";
         if (!string.IsNullOrEmpty(Request["ID"]))
         {
-        dt= bmp.SelByIDAndUName(Request["ID"], buser.GetLogin().UserName);
+        SqlParameter[] Param = { new SqlParameter("ID", DataConvert.CLng(Request["ID"])), new SqlParameter("Inputer", (object)buser.GetLogin().UserName ?? DBNull.Value) };
+        dt = bmp.Sel("ID<@ID And Inputer=@Inputer", "ID desc", Param);
         }
         if (dt != null && dt.Rows.Count > 0)
         {
-            pagerstr = "<a href='AddPlaninfo.aspx?ID=" + dt.Rows[0]["ID"] + "'>上一个</a>";
+            pagerstr = "<a href='AddPlanInfo.aspx?ID=" + dt.Rows[0]["ID"] + "'>上一个</a>";
             return pagerstr;
         }
         else
@@ -266,11 +267,12 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         string pagerstr = "";
         if (!string.IsNullOrEmpty(Request["ID"]))
         {
-            dt = bmp.SelByIDAndUName(Request["ID"], buser.GetLogin().UserName);
+            SqlParameter[] Param = { new SqlParameter("ID", DataConvert.CLng(Request["ID"])), new SqlParameter("Inputer", (object)buser.GetLogin().UserName ?? DBNull.Value) };
+            dt = bmp.Sel("ID>@ID And Inputer=@Inputer", "ID asc", Param);
         }
         if (dt != null && dt.Rows.Count > 0)
         {
-            pagerstr = "<a href='AddPlaninfo.aspx?ID=" + dt.Rows[0]["ID"] + "'>下一个</a>";
+            pagerstr = "<a href='AddPlanInfo.aspx?ID=" + dt.Rows[0]["ID"] + "'>下一个</a>";
             return pagerstr;
         }
         else
@@ -294,7 +296,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             if (fileName != String.Empty)
             {
                 string FileType = System.IO.Path.GetExtension(fileName);
-                path = Server.MapPath("\\UploadFiles\\" + buser.GetLogin().UserName + "\\我的文档\\");
+                path = Server.MapPath("/UploadFiles/" + buser.GetLogin().UserName + "/我的文档/");
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
