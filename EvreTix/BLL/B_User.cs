@@ -11,12 +11,18 @@ namespace EvreTix.BLL
     public class B_User
     {
         /// <summary>
-        /// The signed-in user; a name that UserInfo doesn't hold counts as not signed in (UserName null).
+        /// The signed-in user, looked up once a request; a name that UserInfo doesn't hold counts as not signed in (UserName null).
         /// </summary>
         public M_UserInfo GetLogin()
         {
-            M_UserInfo user = new M_UserInfo();
             HttpContext context = HttpContext.Current;
+            M_UserInfo user = context.Items[typeof(M_UserInfo)] as M_UserInfo;
+            if (user != null)
+            {
+                return user;
+            }
+            user = new M_UserInfo();
+            context.Items[typeof(M_UserInfo)] = user;
             if (context.Request.IsAuthenticated)
             {
                 DataTable dt = SqlHelper.Select("UserInfo", "UserName=@UserName", "", new[] { new SqlParameter("UserName", context.User.Identity.Name) });
