@@ -23,6 +23,10 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         buser.CheckIsLogin(Request.Url.LocalPath);
+        if (!string.IsNullOrEmpty(Request["ID"]) && bmp.SelReturnModel(DataConvert.CLng(Request["ID"])).Inputer != buser.GetLogin().UserName)
+        {
+            function.JsAlert("无权编辑此计划！", "Default.aspx");
+        }
         if (!IsPostBack)
         {
             if (!string.IsNullOrEmpty(Request["ID"]))

@@ -63,6 +63,13 @@ class EditTest(unittest.TestCase):
         self.assertIn('admin\\我的文档\\a.txt|admin\\我的文档\\b.txt', self.open())
         self.assertTrue(self.published())
 
+    def test_only_the_owner_edits(self):
+        plan = self.b.new_plan('别人的', '2021-06-01', '2021-06-30', '2')
+        db("UPDATE MisPlan SET Inputer='other' WHERE ID=?", plan)
+        self.b.postback(self.b.link('发布'))
+        self.assertIn("alert('无权编辑此计划！')", self.b.page.text)
+        self.assertEqual([(0,)], db('SELECT Status FROM MisPlan WHERE ID=?', plan))
+
     def test_rename(self):
         self.publish()
         self.open()
