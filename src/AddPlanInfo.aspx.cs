@@ -300,6 +300,10 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             if (fileName != String.Empty)
             {
                 string FileType = System.IO.Path.GetExtension(fileName);
+                if (Array.IndexOf(new string[] { ".txt", ".csv", ".rtf", ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".pdf", ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".zip", ".rar", ".7z" }, FileType.ToLower()) < 0)
+                {
+                    function.Alert("此类文件不能上传！");
+                }
                 path = Server.MapPath("/UploadFiles/" + buser.GetLogin().UserName + "/我的文档/");
                 if (!System.IO.Directory.Exists(path))
                 {
@@ -312,6 +316,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
                 }
                 catch
                 {
+                    function.Alert("文件保存失败！");
                 }
                 if (i == 0)
                 {

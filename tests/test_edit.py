@@ -63,6 +63,12 @@ class EditTest(unittest.TestCase):
         self.assertIn('admin\\我的文档\\a.txt|admin\\我的文档\\b.txt', self.open())
         self.assertTrue(self.published())
 
+    def test_upload_takes_documents_only(self):
+        self.open()
+        self.b.postback(files={'file1': ('x.aspx', b'<%= 1 %>')}, Button3='上传')
+        self.assertIn("alert('此类文件不能上传！')", self.b.page.text)
+        self.assertFalse(os.path.exists(os.path.join(SITE, 'UploadFiles', 'admin', '我的文档', 'x.aspx')))
+
     def test_only_the_owner_edits(self):
         plan = self.b.new_plan('别人的', '2021-06-01', '2021-06-30', '2')
         db("UPDATE MisPlan SET Inputer='other' WHERE ID=?", plan)
