@@ -32,7 +32,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             if (!string.IsNullOrEmpty(Request["ID"]))
             {
                 mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
-                lblTitle.Text = mmp.PlanName;
+                lblTitle.Text = HttpUtility.HtmlEncode(mmp.PlanName);
                 lblStartTime.Text = mmp.StartTime.ToString();
                 lblEndTime.Text = mmp.EndTime.ToString();
                 lblEditTime.Text = mmp.EditeTime.ToString();

@@ -9,11 +9,11 @@
         <p><asp:Label ID="lblType" runat="server" /> <asp:Label ID="lblInputer" runat="server" /> <asp:Label ID="lblDepart" runat="server" /> 版本 <asp:Label ID="lblVersion" runat="server" /></p>
         <h3>日计划</h3>
         <asp:Repeater ID="Repeater1" runat="server">
-            <ItemTemplate><p><%# Eval("Title") %>: <%# Eval("Content") %></p></ItemTemplate>
+            <ItemTemplate><p><%# HttpUtility.HtmlEncode(Eval("Title")) %>: <%# HttpUtility.HtmlEncode(Eval("Content")) %></p></ItemTemplate>
         </asp:Repeater>
         <h3>小结</h3>
         <asp:Repeater ID="Repeater2" runat="server">
-            <ItemTemplate><p><%# Eval("CreateTime") %>: <%# Eval("Content") %></p></ItemTemplate>
+            <ItemTemplate><p><%# Eval("CreateTime") %>: <%# HttpUtility.HtmlEncode(Eval("Content")) %></p></ItemTemplate>
         </asp:Repeater>
         <p><asp:Label ID="lblPre" runat="server" /> <asp:Label ID="lblNext" runat="server" /></p>
     </form>

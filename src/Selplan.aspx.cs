@@ -83,10 +83,10 @@ public partial class MIS_Plan_Selplan : System.Web.UI.Page
     {
         
         mmp = bll.SelReturnModel(id);
-        string time = "<a href='PlanInfoView.aspx?ID="+ id +"'>" + mmp.PlanName + "</a>";
+        string time = "<a href='PlanInfoView.aspx?ID="+ id +"'>" + HttpUtility.HtmlEncode(mmp.PlanName) + "</a>";
         if (mmp.Status == 0)
         {
-            time = "<a href='AddPlanInfo.aspx?ID="+id+"'>"+ mmp.PlanName +"</a>";
+            time = "<a href='AddPlanInfo.aspx?ID="+id+"'>"+ HttpUtility.HtmlEncode(mmp.PlanName) +"</a>";
         }
         return time;
     }

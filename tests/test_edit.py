@@ -76,6 +76,13 @@ class EditTest(unittest.TestCase):
         self.assertIn("alert('无权编辑此计划！')", self.b.page.text)
         self.assertEqual([(0,)], db('SELECT Status FROM MisPlan WHERE ID=?', plan))
 
+    def test_names_shown_as_typed(self):
+        plan = self.b.new_plan('R&amp;D<一>', '2021-07-01', '2021-07-31', '2')
+        self.assertIn('lblTitle">R&amp;amp;D&lt;一&gt;<', self.b.page.text)
+        self.assertIn('>R&amp;amp;D&lt;一&gt;</a>', self.b.open('Selplan.aspx?type=2&year=2021&month=7'))
+        self.add_entry('<一>', plan)
+        self.assertIn('&lt;一&gt;: &lt;一&gt;内容', self.b.page.text)
+
     def test_rename(self):
         self.publish()
         self.open()
