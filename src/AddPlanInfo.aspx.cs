@@ -36,9 +36,9 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
                 lblStartTime.Text = mmp.StartTime.ToString();
                 lblEndTime.Text = mmp.EndTime.ToString();
                 lblEditTime.Text = mmp.EditeTime.ToString();
-                lblType.Text = getType(DataConvert.CLng(mmp.Type.ToString()));
-                lblInputer.Text = mmp.Inputer.ToString();
-                lblDepart.Text = getStru(DataConvert.CLng(mmp.Department.ToString()));
+                lblType.Text = getType(mmp.Type);
+                lblInputer.Text = mmp.Inputer;
+                lblDepart.Text = getStru(mmp.Department);
                 lblVersion.Text = mmp.Version.ToString();
                 txtTile.Text = mmp.PlanName;
             }
@@ -97,7 +97,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0" , "ID=@ID", Param);
-        EvreTix.Common.function.JsAlert("添加成功！","AddPlanInfo.aspx?ID="+DataConvert.CLng(Request["ID"]));
+        function.JsAlert("添加成功！","AddPlanInfo.aspx?ID="+DataConvert.CLng(Request["ID"]));
     }
     /// <summary>
     /// 添加小结
@@ -122,7 +122,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0", "ID=@ID", Param);
-        EvreTix.Common.function.JsAlert("添加成功！", "AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]));
+        function.JsAlert("添加成功！", "AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]));
     }
     /// <summary>
     /// 添加文件
@@ -158,7 +158,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         }
         model.Content = filenames;
         bll.insert(model);
-        EvreTix.Common.function.JsAlert("添加成功！", "Default.aspx");
+        function.JsAlert("添加成功！", "Default.aspx");
     }
     /// <summary>
     /// 设置计划列表的启用状态

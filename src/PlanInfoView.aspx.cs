@@ -32,9 +32,9 @@ public partial class MIS_Plan_PlanInfoView : System.Web.UI.Page
                 lblStartTime.Text = mmp.StartTime.ToString();
                 lblEndTime.Text = mmp.EndTime.ToString();
                 lblEditTime.Text = mmp.EditeTime.ToString();
-                lblType.Text = getType(DataConvert.CLng(mmp.Type.ToString()));
-                lblInputer.Text = mmp.Inputer.ToString();
-                lblDepart.Text = getStru(DataConvert.CLng(mmp.Department.ToString()));
+                lblType.Text = getType(mmp.Type);
+                lblInputer.Text = mmp.Inputer;
+                lblDepart.Text = getStru(mmp.Department);
                 lblVersion.Text = mmp.Version.ToString();
             }
 
