@@ -143,9 +143,9 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         model.ProID = Convert.ToInt32(Request["ID"]);
         model.Title = DateTime.Now.ToString().Replace("/","").Replace(" ","").Replace(":","")+"文件";
         string filenames = "";
-        if (add_fields() != "")
+        if (add_files() != "")
         {
-            filenames = add_fields();
+            filenames = add_files();
         }
         string[] filesnames = filenames.Split('|');
         if (filesnames.Length > 0)
@@ -288,7 +288,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
     /// 添加附件
     /// </summary>
     /// <returns></returns>
-    protected string add_fields()
+    protected string add_files()
     {
         HttpFileCollection hfc = HttpContext.Current.Request.Files;
         string path = "";
@@ -299,8 +299,8 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             string fileName = System.IO.Path.GetFileName(hpf.FileName);
             if (fileName != String.Empty)
             {
-                string FileType = System.IO.Path.GetExtension(fileName);
-                if (Array.IndexOf(new string[] { ".txt", ".csv", ".rtf", ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".pdf", ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".zip", ".rar", ".7z" }, FileType.ToLower()) < 0)
+                string fileType = System.IO.Path.GetExtension(fileName);
+                if (Array.IndexOf(new string[] { ".txt", ".csv", ".rtf", ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".pdf", ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".zip", ".rar", ".7z" }, fileType.ToLower()) < 0)
                 {
                     function.Alert("此类文件不能上传！");
                 }
