@@ -94,7 +94,6 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         model.ProID = Convert.ToInt32(Request["ID"]);
         model.Title = txtTitle.Text;
         bll.insert(model);
-        mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0" , "ID=@ID", Param);
         function.JsAlert("添加成功！","AddPlanInfo.aspx?ID="+DataConvert.CLng(Request["ID"]));
@@ -119,7 +118,6 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         model.ProID = Convert.ToInt32(Request["ID"]);
         model.Title = txtTitle.Text;
         bll.insert(model);
-        mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0", "ID=@ID", Param);
         function.JsAlert("添加成功！", "AddPlanInfo.aspx?ID=" + DataConvert.CLng(Request["ID"]));
@@ -142,21 +140,7 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
         model.MID = 0;
         model.ProID = Convert.ToInt32(Request["ID"]);
         model.Title = DateTime.Now.ToString().Replace("/","").Replace(" ","").Replace(":","")+"文件";
-        string filenames = "";
-        if (add_files() != "")
-        {
-            filenames = add_files();
-        }
-        string[] filesnames = filenames.Split('|');
-        if (filesnames.Length > 0)
-        {
-            for (int i = 0; i < filesnames.Length; i++)
-            {
-                string s = Server.MapPath("/UploadFiles/") + filesnames[i];
-                string s2 = s.Replace("/", "\\");
-            }       
-        }
-        model.Content = filenames;
+        model.Content = add_files();
         bll.insert(model);
         function.JsAlert("添加成功！", "Default.aspx");
     }
@@ -189,7 +173,6 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
             bll.Del(id);
             Response.Write("<script>alert('删除成功！！！');location.href='Default.aspx';</script>");
         }
-        mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=0", "ID=@ID", Param);
     }
@@ -208,8 +191,6 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
     }
     protected void lbtEdit_Click(object source, System.EventArgs e)
     {
-        mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
-
         if (txtTile.Text != "")
         {
             SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]), new SqlParameter("PlanName", txtTile.Text) };
