@@ -54,7 +54,7 @@ public partial class MIS_Plan_Selplan : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// 方法二：根据传入的年份，月份，周，返回指定周的开始日期！
+    /// 根据传入的年份，月份，周，返回指定周的开始日期！
     /// </summary>
     /// <param name="year">年</param>
     /// <param name="month">月</param>
@@ -69,7 +69,7 @@ public partial class MIS_Plan_Selplan : System.Web.UI.Page
     }
 
     /// <summary>
-    /// 方法二：根据传入的年份，月份，周，返回指定周的结束日期！
+    /// 根据传入的年份，月份，周，返回指定周的结束日期！
     /// </summary>
     /// <param name="year">年</param>
     /// <param name="month">月</param>
@@ -83,11 +83,11 @@ public partial class MIS_Plan_Selplan : System.Web.UI.Page
     {
         
         mmp = bll.SelReturnModel(id);
-        string time = "<a href='PlanInfoView.aspx?ID="+ id +"'>" + HttpUtility.HtmlEncode(mmp.PlanName) + "</a>";
+        string link = "<a href='PlanInfoView.aspx?ID="+ id +"'>" + HttpUtility.HtmlEncode(mmp.PlanName) + "</a>";
         if (mmp.Status == 0)
         {
-            time = "<a href='AddPlanInfo.aspx?ID="+id+"'>"+ HttpUtility.HtmlEncode(mmp.PlanName) +"</a>";
+            link = "<a href='AddPlanInfo.aspx?ID="+id+"'>"+ HttpUtility.HtmlEncode(mmp.PlanName) +"</a>";
         }
-        return time;
+        return link;
     }
 }
