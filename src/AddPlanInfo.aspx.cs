@@ -23,15 +23,18 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         buser.CheckIsLogin(Request.Url.LocalPath);
-        if (!string.IsNullOrEmpty(Request["ID"]) && bmp.SelReturnModel(DataConvert.CLng(Request["ID"])).Inputer != buser.GetLogin().UserName)
+        if (!string.IsNullOrEmpty(Request["ID"]))
         {
-            function.JsAlert("无权编辑此计划！", "Default.aspx");
+            mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
+            if (mmp.Inputer != buser.GetLogin().UserName)
+            {
+                function.JsAlert("无权编辑此计划！", "Default.aspx");
+            }
         }
         if (!IsPostBack)
         {
             if (!string.IsNullOrEmpty(Request["ID"]))
             {
-                mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
                 lblTitle.Text = HttpUtility.HtmlEncode(mmp.PlanName);
                 lblStartTime.Text = mmp.StartTime.ToString();
                 lblEndTime.Text = mmp.EndTime.ToString();
@@ -200,7 +203,6 @@ public partial class MIS_Plan_AddPlanInfo :System.Web.UI.Page
     }
     protected void lbtSubmit_Click(object source, System.EventArgs e)
     {
-        mmp = bmp.SelReturnModel(DataConvert.CLng(Request["ID"]));
         SqlParameter[] Param = { new SqlParameter("ID", Request["ID"]) };
         bmp.Update("Status=1, Version=" + (mmp.Version + 1), "ID=@ID", Param);
         Response.Write("<script>alert('发布成功！！！');location.href='PlanInfoView.aspx?ID=" + DataConvert.CLng(Request["ID"]) + "';</script>");
